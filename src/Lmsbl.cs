@@ -23,8 +23,7 @@ namespace LMSBL
             // The name "@UserRolep" is passed exactly as written. It has to match the parameter
             // name declared by spAU, or the call fails.
             list.Add(new SqlParameter("@UserRolep", lbo.UserRole1));
-            int F = LmsDal.Ulogin(list, "spAU");
-            return F;
+            return LmsDal.Ulogin(list, "spAU");
         }
         #endregion
 
@@ -155,8 +154,7 @@ namespace LMSBL
         {
             // The procedure name comes first here, but second in FetchBookName. Argument order
             // differs between DAL methods, so check each signature before swapping arguments.
-            int dss = LmsDal.FetchSid("spgetsid",snam);
-            return dss;
+            return LmsDal.FetchSid("spgetsid",snam);
         }
 
         #endregion
@@ -219,8 +217,7 @@ namespace LMSBL
         /// </summary>
         public static int multidater(string boname, string sname, int days)
         {
-            int dss2 = LmsDal.MultiDater(boname, sname, days);
-            return dss2;
+            return LmsDal.MultiDater(boname, sname, days);
         }
 
         #endregion
