@@ -33,8 +33,8 @@ namespace LMSDAL
         }
 
         public static int Ulogin(List<SqlParameter> list, string sp) => Execute(sp, true, list.ToArray());
-        public static int IRecord(SqlParameter list, string sp) => Execute(sp, false, list);
-        public static int IRecord1(SqlParameter list, string sp) => Execute(sp, false, list);
+        public static int IRecord(SqlParameter pubname, string sp) => Execute(sp, false, pubname);
+        public static int IRecord1(SqlParameter branch, string sp) => Execute(sp, false, branch);
         public static int IRecord2(List<SqlParameter> list, string sp) => Execute(sp, false, list.ToArray());
         public static int IRecord3(List<SqlParameter> list, string sp) => Execute(sp, false, list.ToArray());
         public static DataSet FetchPub(string sp) => Fill(sp);
@@ -43,7 +43,7 @@ namespace LMSDAL
         public static int FetchSid(string sp, string snam) => Execute(sp, true, new SqlParameter("@Student_Name", snam));
         public static DataSet FetchSbn(string sp, int siD) => Fill(sp, new SqlParameter("@Sid", siD));
         public static DataSet FetchBookData(SqlParameter pname, SqlParameter bname, string sp) => Fill(sp, pname, bname);
-        public static DataSet FetchSName(SqlParameter brname, string sp) => Fill(sp, brname);
+        public static DataSet FetchSName(SqlParameter branch, string sp) => Fill(sp, branch);
         public static DataSet FetchSname1(string sp) => Fill(sp);
         public static int MultiDater(string boname, string sname, int days) => Execute("spmultidater", false, new SqlParameter("@Book_Name", boname), new SqlParameter("@Student_Name", sname), new SqlParameter("@Days", days));
         public static DataSet FetchStuDetail(string sp, int ids) => Fill(sp, new SqlParameter("@Sid", ids));

@@ -37,8 +37,8 @@ namespace LMSBL
         /// </summary>
         public static int irec(Add_Publication_bo apbo) 
         {
-            SqlParameter list = new SqlParameter("@PubName", apbo.Pubname);
-            int h = LmsDal.IRecord(list,"spAddPub");
+            SqlParameter pubname = new SqlParameter("@PubName", apbo.Pubname);
+            int h = LmsDal.IRecord(pubname,"spAddPub");
             if(h==1)
                 return 1;
             return 0;
@@ -52,8 +52,8 @@ namespace LMSBL
 
         public static int irec1(Add_Branch_bo apbo)
         {
-            SqlParameter list = new SqlParameter("@Abranch", apbo.Branch_Name);
-            int h = LmsDal.IRecord1(list, "spAddBranch");
+            SqlParameter branch = new SqlParameter("@Abranch", apbo.Branch_Name);
+            int h = LmsDal.IRecord1(branch, "spAddBranch");
             if (h == 1)
                 return 1;
             return 0;
@@ -174,9 +174,9 @@ namespace LMSBL
 
         public static DataSet fetchbookdata(Issue_Book_bo ibo)
         {
-            SqlParameter dss = new SqlParameter("@PName", ibo.Publication_Name);
-            SqlParameter dss1= new SqlParameter("@BName",ibo.Book_Name);
-            DataSet dss2 = LmsDal.FetchBookData(dss,dss1,"spfetchbookdata");
+            SqlParameter pname = new SqlParameter("@PName", ibo.Publication_Name);
+            SqlParameter bname= new SqlParameter("@BName",ibo.Book_Name);
+            DataSet dss2 = LmsDal.FetchBookData(pname,bname,"spfetchbookdata");
             return dss2;
         }
         #endregion
@@ -187,8 +187,8 @@ namespace LMSBL
 
         public static DataSet fetchsname(string brname)
         {
-            SqlParameter dss = new SqlParameter("@BRname",brname);
-            DataSet dss1 = LmsDal.FetchSName(dss,"spfetchsname");
+            SqlParameter branch = new SqlParameter("@BRname",brname);
+            DataSet dss1 = LmsDal.FetchSName(branch,"spfetchsname");
             return dss1;
         }
 
