@@ -250,15 +250,15 @@ namespace LMSBL
 
         public static void updatestudetail(Update_Student_bo uso,int Id)
         {
-            List<SqlParameter> dss2 = new List<SqlParameter>();
-            dss2.Add(new SqlParameter("@Student_Name",uso.Student_Name));
-            dss2.Add(new SqlParameter("@Mobile",uso.Mobile));
-            dss2.Add(new SqlParameter("@Address", uso.Address));
-            dss2.Add(new SqlParameter("@City", uso.City));
-            dss2.Add(new SqlParameter("@Pin_Code", uso.Pin_Code));
-            dss2.Add(new SqlParameter("@Email", uso.Email));
-            dss2.Add(new SqlParameter("@Sid",Id));
-            LmsDal.UpdateStuDetail(dss2, "spupdatestudetail");
+            List<SqlParameter> list = new List<SqlParameter>();
+            list.Add(new SqlParameter("@Student_Name",uso.Student_Name));
+            list.Add(new SqlParameter("@Mobile",uso.Mobile));
+            list.Add(new SqlParameter("@Address", uso.Address));
+            list.Add(new SqlParameter("@City", uso.City));
+            list.Add(new SqlParameter("@Pin_Code", uso.Pin_Code));
+            list.Add(new SqlParameter("@Email", uso.Email));
+            list.Add(new SqlParameter("@Sid",Id));
+            LmsDal.UpdateStuDetail(list, "spupdatestudetail");
 
         }
 
